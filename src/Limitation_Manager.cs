@@ -33,7 +33,7 @@ public class Limitation_Manager : MonoBehaviour {
                 // Leaving through Front moves x back by 200 and turns the yaw to 270. Example:
                 // local x 105 becomes -95.
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x - 200, player_tras.localPosition.y, player_tras.localPosition.z);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, 270, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, 270, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
             else if (mySide == side.Back)
@@ -41,7 +41,7 @@ public class Limitation_Manager : MonoBehaviour {
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 // Back is the mirror of Front: x plus 200, yaw 90.
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x+ 200, player_tras.localPosition.y, player_tras.localPosition.z);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, 90, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, 90, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
             else if (mySide == side.Left)
@@ -49,14 +49,14 @@ public class Limitation_Manager : MonoBehaviour {
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 // Left and Right move along z and set the yaw to 180 or 0.
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x, player_tras.localPosition.y, player_tras.localPosition.z-200);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, 180, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, 180, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
             else if (mySide == side.Right)
             {
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x, player_tras.localPosition.y, player_tras.localPosition.z+ 200);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, 0, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, 0, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
             else if (mySide == side.Up)
@@ -64,14 +64,14 @@ public class Limitation_Manager : MonoBehaviour {
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 // Up and Down move only along y and set no new heading.
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x, player_tras.localPosition.y -200, player_tras.localPosition.z);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, player_tras.localRotation.y, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, player_tras.localEulerAngles.y, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
             else if (mySide == side.Down)
             {
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 player_tras.localPosition = new Vector3(player_tras.localPosition.x, player_tras.localPosition.y +200, player_tras.localPosition.z);
-                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localRotation.x, player_tras.localRotation.y, player_tras.localRotation.z));
+                player_tras.localRotation = Quaternion.Euler(new Vector3(player_tras.localEulerAngles.x, player_tras.localEulerAngles.y, player_tras.localEulerAngles.z));
                 player_tras.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
         }

@@ -89,6 +89,7 @@ public class Loading : MonoBehaviour {
             yield return null;
         }
         progressUpdateValue = 100;
+        afterLoading_set_UI();
     }
 
     private void Update()

@@ -174,6 +174,9 @@ public class Prefrences : MonoBehaviour {
 
     public void set_own_OR_lock_txt()
     {
+        bool isLock = Game_Manager.instance.garaj_active_plane.GetComponent<Aero_Plane>().isLock;
+        UI_Manager.instance.selectOrLockObj.transform.GetChild(0).gameObject.SetActive(!isLock);
+        UI_Manager.instance.selectOrLockObj.transform.GetChild(1).gameObject.SetActive(isLock);
     }
 
     void load_selected_aeroPlane()

@@ -924,7 +924,9 @@ public class UI_Manager : MonoBehaviour {
 
 
     public void change_info_on_touch(bool isHide) {
-
+        for(int i = 0; i < movingTouchAnimation.Length; i++) {
+            movingTouchAnimation[i].gameObject.SetActive(!isHide);
+        }
     }
 
     void starting_UI() {

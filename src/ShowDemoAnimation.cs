@@ -1,0 +1,4 @@
+public enum ShowDemoAnimation {
+    yes,
+    no
+}

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the scene that example/ builds, with a PlayerPrefs file of its own, and drives it by the
+// player's commands; keeps what the game printed.
+public class Game
+{
+    public readonly string prefs;
+    readonly StringWriter output = new StringWriter();
+
+    public Game(params string[] commands) : this(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), commands) { }
+
+    public Game(string prefs, params string[] commands)
+    {
+        this.prefs = prefs;
+        Console.SetOut(output);
+        Player.Start(prefs);
+        Do(commands);
+    }
+
+    public string Output => output.ToString();
+
+    // Runs the commands; answers what they printed.
+    public string Do(params string[] commands)
+    {
+        int from = output.GetStringBuilder().Length;
+        foreach (string c in commands) Player.Do(c);
+        return Output.Substring(from);
+    }
+
+    public static UI_Manager ui => UI_Manager.instance;
+    public static Game_Manager game => Game_Manager.instance;
+    public static GameObject plane => game.gamePlay_active_plane;
+
+    public static string Panels() => string.Join(",", Enumerable.Range(0, GameObject.Find("Canvas").transform.childCount)
+        .Select(i => GameObject.Find("Canvas").transform.GetChild(i).gameObject).Where(p => p.activeSelf).Select(p => p.name));
+
+    // The text of the active Text named so.
+    public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
+    // Menu to level: garage, level selection, the level chosen, loading.
+    public string Play(int level = 0) => Do("click playBtnClicked_menu", "click nextBtnClicked_garaj", "click levelBtnClicked_levelSelection " + level, "click startBtnClicked_levelSelection", "wait 1");
+}
