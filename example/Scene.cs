@@ -282,6 +282,7 @@ public static class Scene
             // The path to each level: four dots, then the level itself.
             if (i > 0) for (int d = 0; d < 4; d++) path.Add(Add<Image>("dot", content));
             GameObject level = ui.levelParentUI[i] = Obj("level_" + i, content);
+            level.transform.localPosition = new Vector3(100 * i, 0, 0);
             if (i > 0) path.Add(level.AddComponent<Image>());
             Levels data = level.AddComponent<Levels>();
             data.name = "level_" + i;

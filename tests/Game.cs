@@ -14,14 +14,23 @@ public class Game
     public readonly string prefs;
     readonly StringWriter output = new StringWriter();
 
-    public Game(params string[] commands) : this(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), commands) { }
-
-    public Game(string prefs, params string[] commands)
+    public Game(string prefs = null)
     {
-        this.prefs = prefs;
+        this.prefs = prefs ?? NewFile();
         Console.SetOut(output);
-        Player.Start(prefs);
-        Do(commands);
+        Player.Start(this.prefs);
+    }
+
+    static string NewFile() => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+
+    // A start on progress saved before: pairs of a key and an int or float value.
+    public static Game Saved(params object[] pairs)
+    {
+        PlayerPrefs.path = NewFile();
+        for (int i = 0; i < pairs.Length; i += 2)
+            if (pairs[i + 1] is int n) PlayerPrefs.SetInt((string)pairs[i], n);
+            else PlayerPrefs.SetFloat((string)pairs[i], (float)pairs[i + 1]);
+        return new Game(PlayerPrefs.path);
     }
 
     public string Output => output.ToString();
