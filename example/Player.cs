@@ -73,7 +73,7 @@ public static class Player
         object[] args = m.GetParameters().Select(p =>
             p.ParameterType == typeof(PointerEventData) ? new PointerEventData()
             : p.ParameterType == typeof(GameObject) ? Named(argument)
-            : argument.Length == 0 ? Type.Missing
+            : argument.Length == 0 || p.Position > 0 ? Type.Missing
             : Convert.ChangeType(argument, p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         m.Invoke(target, args);
     }

@@ -52,7 +52,10 @@ namespace UnityEngine
             {
                 double m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-                return new Vector3(Degrees(Math.Asin(Math.Max(-1, Math.Min(1, -m12)))), Degrees(Math.Atan2(m02, m22)), Degrees(Math.Atan2(m10, m11)));
+                float pitch = Degrees(Math.Atan2(-m12, Math.Sqrt(m02 * m02 + m22 * m22)));
+                if (Math.Abs(m12) > 0.99999) // pitch at 90 degrees: the turn is put all in z
+                    return new Vector3(pitch, 0, Degrees(Math.Atan2(-2 * (x * y - w * z), 1 - 2 * (y * y + z * z))));
+                return new Vector3(pitch, Degrees(Math.Atan2(m02, m22)), Degrees(Math.Atan2(m10, m11)));
             }
         }
         static float Degrees(double radians)

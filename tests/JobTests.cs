@@ -305,13 +305,19 @@ public class JobTests
     }
 
     [Fact]
-    public void WallsMoveThePlaneToTheOppositeFace()
+    public void WallsMoveThePlaneToTheOppositeFaceKeepingPitchAndRoll()
     {
         var g = new Game();
         g.Play();
-        g.Do("plane 105 50 10", "touch wall_Front");
-        Assert.Equal((-95f, 50f, 10f), (plane.transform.position.x, plane.transform.position.y, plane.transform.position.z));
-        Assert.Equal(270, plane.transform.eulerAngles.y, 3);
+        foreach (var (side, moved, yaw) in new[] { ("Front", new Vector3(-200, 0, 0), 270f), ("Back", new Vector3(200, 0, 0), 90f), ("Left", new Vector3(0, 0, -200), 180f),
+            ("Right", new Vector3(0, 0, 200), 0f), ("Up", new Vector3(0, -200, 0), 45f), ("Down", new Vector3(0, 200, 0), 45f) })
+        {
+            plane.transform.rotation = Quaternion.Euler(10, 45, 5);
+            g.Do("plane 0 100 0", "touch wall_" + side);
+            Assert.Equal((moved + new Vector3(0, 100, 0)).ToString(), plane.transform.position.ToString());
+            Assert.Equal(new Vector3(10, yaw, 5).ToString(), plane.transform.eulerAngles.ToString());
+            Assert.Equal(RigidbodyConstraints.None, plane.GetComponent<Rigidbody>().constraints);
+        }
     }
 
     [Fact]
@@ -324,19 +330,23 @@ public class JobTests
     }
 
     [Fact]
-    public void WheelsSetThePitchEffectAndReleaseThePlaneAfterTakeoff()
+    public void WheelsSetThePitchEffectByGroundAndReleaseThePlaneAfterTakeoffFromLevel2()
     {
         var g = Saved("Star", 4);
-        g.Play(2);
+        g.Play(1);
         var controller = plane.GetComponent<AeroplaneController>();
-        g.Do("plane 0 4 0");
-        Assert.Equal(0.3f, controller.m_PitchEffect);
-        g.Do("plane 0 2.18 0");
-        Assert.Equal(1f, controller.m_PitchEffect);
+        foreach (var (y, pitch) in new[] { (2.18f, 1f), (6f, 0.3f), (4.5f, 1f), (6f, 0.3f), (0.8f, 1f) })
+        {
+            g.Do($"plane 0 {y} 0");
+            Assert.Equal((pitch, pitch == 1), (controller.m_PitchEffect, planeWheelCollider.isOnGround));
+        }
+        g.Do("plane 0 50 0");
         Assert.Equal(RigidbodyConstraints.FreezeRotation, plane.GetComponent<Rigidbody>().constraints);
+        g.Do("click pauseBtnClicked_gamePlay", "click menuBtnClicked_pause", "wait 3");
+        g.Play(2);
         g.Do("plane 0 50 0");
         Assert.Equal(RigidbodyConstraints.None, plane.GetComponent<Rigidbody>().constraints);
-        Assert.True(GameObject.Find("TiltSteerInputV").GetComponent<TiltInput>().isUpDownEnable);
+        Assert.True(GameObject.Find("TiltSteerInputV").GetComponent<TiltInput>().isUpDownEnable && GameObject.Find("TiltSteerInputH").GetComponent<TiltInput>().isLeftRightEnable);
     }
 
     [Fact]
@@ -385,6 +395,7 @@ public class JobTests
         Assert.Equal(new[] { true, true, true }, Shown(ui.starObj.gameObject));
         Assert.Equal(("5000", "200", "300"), (Text("coinCompleteTxt"), Text("coinStarTxt"), Text("coinDontRetryTxt")));
         Assert.Equal((6500, 3, 3), (PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Star"), PlayerPrefs.GetInt("level_0")));
+        Assert.Contains("starCompleteSound", g.Output);
     }
 
     [Fact]
@@ -490,5 +501,175 @@ public class JobTests
         run.WaitForExit();
         Assert.Contains("Application.Quit", printed);
         Assert.DoesNotContain("> show", printed);
+    }
+
+    [Fact]
+    public void BackKeyStepsBackFromEachPanel()
+    {
+        var g = Saved("Star", 20);
+        void Back(string panels)
+        {
+            g.Do("key Escape", "wait 3");
+            Assert.Equal(panels, Panels());
+        }
+        Back("Menu_panel,Quit_panel");
+        Back("Menu_panel");
+        g.Do("click inAppBtnClicked", "click inAppBtnClicked_inApp 0");
+        Back("Menu_panel,InApp_panel");
+        Back("Menu_panel");
+        g.Do("click playBtnClicked_menu", "click inAppBtnClicked");
+        Back("Garaj_panel");
+        Back("Menu_panel");
+        g.Do("click playBtnClicked_menu", "click nextBtnClicked_garaj", "click inAppBtnClicked");
+        Back("LevelSelection_panel");
+        Back("Garaj_panel");
+        g.Play(10);
+        Back("GamePlay_panel");
+        foreach (string overlay in new[] { "show_target_panel", "show_tilt_panel", "show_holdYourMobile_panel" })
+        {
+            g.Do("click " + overlay);
+            Back("GamePlay_panel");
+        }
+        Assert.Equal(1f, Time.timeScale);
+        ui.Tilt_leftRight_tutorial.SetActive(true);
+        ui.hit_balloon_tutorial.SetActive(true);
+        Back("GamePlay_panel,hit_balloon_tutorial");
+        Back("GamePlay_panel");
+        Back("Pause_panel");
+        Back("GamePlay_panel");
+        g.Do("touch endTrigger", "wait 4");
+        Back("Complete_panel");
+        Back("Menu_panel");
+        g.Play(10);
+        g.Do("click skipBtnClicked_skip", "hit earthMesh", "wait 1");
+        Back("Menu_panel");
+        g.Play(10);
+        g.Do("click skipBtnClicked_skip", "touch endTrigger", "wait 4", "click laterBtnClicked_rateUs", "click nextBtnClicked_complete_new");
+        Back("LevelSelection_panel");
+    }
+
+    [Fact]
+    public void OtherPanels()
+    {
+        var g = new Game();
+        g.Play();
+        g.Do("click show_target_panel");
+        Assert.Equal(("Sample Description Shown Here", 0f), (Text("targetText"), Time.timeScale));
+        g.Do("click hide_target_panel", "click show_tilt_panel", "wait 4.9");
+        Assert.Equal((false, 1f), (ui.target_panel.activeSelf, Time.timeScale));
+        Assert.True(ui.Tilt_panel.activeSelf);
+        g.Do("wait 0.2");
+        Assert.False(ui.Tilt_panel.activeSelf);
+        g.Do("click show_holdYourMobile_panel", "tilt 0.5 -0.8 0.3", "click hide_holdYourMobile_panel");
+        Assert.False(ui.holdYourMobile_panel.activeSelf);
+        Assert.Equal(32.005, GameObject.Find("TiltSteerInputV").GetComponent<TiltInput>().centreAngleOffset, 3);
+        Assert.Equal(20.556, GameObject.Find("TiltSteerInputH").GetComponent<TiltInput>().centreAngleOffset, 3);
+        g.Do("click showSpeedSliderTutorial", "click showMsgTrigger Fly low", "wait 1");
+        Assert.True(On("tutorialSpeed"));
+        Assert.Equal("Fly low", Text("msgTxt"));
+        g.Do("click hideThisGameObject msgTriggerObj");
+        Assert.False(ui.msgTriggerObj.activeSelf);
+        Assert.Contains("OpenURL https://example.com", g.Do("click openURL https://example.com"));
+        Assert.Contains("banner :ready", g.Do("click bannerInfoShow ready"));
+        Assert.Equal("ready", ui.infoTxt.text);
+    }
+
+    [Fact]
+    public void LevelSelectionPathAndStars()
+    {
+        var g = Saved("Star", 4, "level_0", 3, "level_1", 2);
+        g.Do("click playBtnClicked_menu", "click nextBtnClicked_garaj", "wait 3");
+        Color[] path = ui.dotedLinesObj_lvlSelection.Select(d => d.color).ToArray();
+        Assert.All(path.Take(5), c => Assert.Equal(Color.green, c));
+        Assert.All(path.Skip(5).Take(5), c => Assert.Equal(Color.yellow, c));
+        Assert.All(path.Skip(10), c => Assert.Equal(Color.white, c));
+        Assert.Equal(new[] { true, true, true }, Shown(ui.levelParentUI[0].transform.Find("starParent").gameObject));
+        Assert.Equal(new[] { true, true, false }, Shown(ui.levelParentUI[1].transform.Find("starParent").gameObject));
+    }
+
+    [Fact]
+    public void RunwayLightsCycle()
+    {
+        var g = new Game();
+        g.Play();
+        string Lit() => string.Concat(Enumerable.Range(0, 6).Select(i => GameObject.Find("light_" + i).transform.GetChild(1).GetComponent<Light>().enabled ? "1" : "0"));
+        var seen = new System.Collections.Generic.List<string> { Lit() };
+        for (int i = 0; i < 3; i++)
+        {
+            g.Do("wait 0.7");
+            seen.Add(Lit());
+        }
+        Assert.Equal(new[] { "000011", "001100", "110000" }, seen.Take(3).OrderBy(s => s));
+        Assert.Equal(seen[0], seen[3]);
+        Assert.Equal(Color.green, GameObject.Find("light_" + seen[3].IndexOf('1')).transform.GetChild(0).GetComponent<MeshRenderer>().material.color);
+    }
+
+    [Fact]
+    public void ShadowFollowsThePlaneAndTheShowerIsRemoved()
+    {
+        var g = new Game();
+        g.Play();
+        plane.transform.rotation = Quaternion.Euler(0, 30, 0);
+        g.Do("plane 10 50 20");
+        Transform shadow = GameObject.Find("planeShadow").transform;
+        Assert.Equal((10f, 0f, 20f), (shadow.position.x, shadow.position.y, shadow.position.z));
+        Assert.Equal(new Vector3(270, 0, 210).ToString(), shadow.localEulerAngles.ToString());
+        Object.Instantiate(game.get_waterthroughObj()).AddComponent<helping_function_myScript>();
+        g.Do("wait 2.4");
+        Assert.True(On("WaterShower(Clone)"));
+        g.Do("wait 0.2");
+        Assert.False(On("WaterShower(Clone)"));
+    }
+
+    [Fact]
+    public void SplashAsksForTheAdsSceneAfterThreeSeconds()
+    {
+        var g = new Game();
+        var splash = new GameObject("splash");
+        splash.SetActive(false);
+        splash.AddComponent<helping_function_myScript>().isAccountSplash = true;
+        splash.SetActive(true);
+        Assert.DoesNotContain("LoadScene", g.Do("wait 2.9"));
+        Assert.Contains("LoadScene Ads_Initialization", g.Do("wait 0.2"));
+    }
+
+    [Fact]
+    public void GradientColoursVerticesByHeight()
+    {
+        var g = new Game();
+        var mesh = new VertexHelper();
+        foreach (float y in new[] { 0f, 5f, 10f }) mesh.AddVert(new UIVertex { position = new Vector3(0, y, 0) });
+        GameObject.Find("Menu_panel").GetComponent<Gradient>().ModifyMesh(mesh);
+        Assert.Equal(new byte[] { 0, 127, 255 }, Enumerable.Range(0, 3).Select(i =>
+        {
+            var v = new UIVertex();
+            mesh.PopulateUIVertex(ref v, i);
+            return v.color.g;
+        }));
+    }
+
+    [Fact]
+    public void AnimationEvents()
+    {
+        var g = new Game();
+        g.Play();
+        Assert.Contains("swipeSound", g.Do("click planeShadow.play_swipe_sound"));
+        Assert.Contains("popUpSound x0.5", g.Do("click planeShadow.play_popUp_sound"));
+        g.Do("click planeShadow.tiltInputEnable", "click planeShadow.hide_mySelf");
+        Assert.True(TiltInput.isReadyForLevel1);
+        Assert.False(On("planeShadow"));
+        g.Do("click WheelFront.hide_my_parent");
+        Assert.False(plane.activeSelf);
+    }
+
+    [Fact]
+    public void ReadoutsAndFormats()
+    {
+        var g = new Game();
+        g.Play();
+        g.Do("click setSpeed_gamePlay 120", "click set_targetDistance 1234.6");
+        Assert.Equal(("120 KM/S", "1235 Mtr"), (Text("speedFlyingTxt"), Text("targetDistance")));
+        Assert.InRange(ui.speedNeedle.localEulerAngles.z, 347, 349);
+        Assert.Equal("01 : 02 : 05", ui.Time_Format(3725));
     }
 }
