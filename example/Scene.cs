@@ -6,7 +6,6 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
-using UnityStandardAssets.Utility;
 using UnityStandardAssets.Vehicles.Aeroplane;
 
 public static class Scene
@@ -29,6 +28,16 @@ public static class Scene
         s.maxValue = max;
         s.value = value;
         return s;
+    }
+
+    // Objects under parent named after the target's fields, each holding a component of its field's type.
+    static void Fields(object target, GameObject parent, params string[] fields)
+    {
+        foreach (string f in fields)
+        {
+            FieldInfo field = target.GetType().GetField(f);
+            field.SetValue(target, Obj(f, parent).AddComponent(field.FieldType));
+        }
     }
 
     // A field as the scene file would set it, private ones included.
@@ -214,12 +223,7 @@ public static class Scene
             Add<Image>("coinIcon", button);
             Add<Text>("Text", button);
         }
-        ui.maxSpeed = Add<Image>("maxSpeed", garaj);
-        ui.speedTxt = Add<Text>("speedTxt", garaj);
-        ui.handling = Add<Image>("handling", garaj);
-        ui.handlingTxt = Add<Text>("handlingTxt", garaj);
-        ui.weight = Add<Image>("weight", garaj);
-        ui.weightTxt = Add<Text>("weightTxt", garaj);
+        Fields(ui, garaj, "maxSpeed", "speedTxt", "handling", "handlingTxt", "weight", "weightTxt");
         ui.next_or_unlock_btn = Obj("next_or_unlock_btn", garaj);
         Obj("next", ui.next_or_unlock_btn);
         Obj("unlock", ui.next_or_unlock_btn);
@@ -239,9 +243,8 @@ public static class Scene
         ui.speedSlider.gameObject.AddComponent<InputAxisScrollbar>();
         Obj("tutorialLvl1", ui.speedSlider.gameObject, false);
         Obj("tutorialSpeed", ui.speedSlider.gameObject, false);
-        ui.speedFlyingTxt = Add<Text>("speedFlyingTxt", play);
+        Fields(ui, play, "speedFlyingTxt", "targetDistance");
         ui.speedNeedle = Obj("speedNeedle", play).transform;
-        ui.targetDistance = Add<Text>("targetDistance", play);
         Radar radar = Add<Radar>("Radar", play);
         radar.Northlayer = Obj("Northlayer", radar.gameObject).transform;
         radar.MissionLayer = Obj("MissionLayer", radar.gameObject).transform;
@@ -263,10 +266,7 @@ public static class Scene
         ui.tutorial_slider = tilt.gameObject;
         Add<Animator>("arrow", Add<tiltHandlerManager>("handler", tilt.gameObject).gameObject);
         ui.targetText_targetPanel = Add<Text>("targetText", ui.target_panel);
-        ui.coinCompleteTxt = Add<Text>("coinCompleteTxt", ui.Complete_panel);
-        ui.coinStarTxt = Add<Text>("coinStarTxt", ui.Complete_panel);
-        ui.coinDontRetryTxt = Add<Text>("coinDontRetryTxt", ui.Complete_panel);
-        ui.starObj = Add<starFxController>("starObj", ui.Complete_panel);
+        Fields(ui, ui.Complete_panel, "coinCompleteTxt", "coinStarTxt", "coinDontRetryTxt", "starObj");
         for (int i = 0; i < 3; i++) Add<helping_function_myScript>("star_" + i, ui.starObj.gameObject, false).isStarCompleteSound = true;
     }
 
@@ -291,12 +291,7 @@ public static class Scene
             for (int s = 0; s < 3; s++) Obj("star_" + s, stars);
         }
         ui.dotedLinesObj_lvlSelection = path.ToArray();
-        ui.lvl_heading = Add<Text>("lvl_heading", panel);
-        ui.lvl_star_1 = Add<Text>("lvl_star_1", panel);
-        ui.lvl_star_2 = Add<Text>("lvl_star_2", panel);
-        ui.lvl_star_3 = Add<Text>("lvl_star_3", panel);
-        ui.lvl_description = Add<Text>("lvl_description", panel);
-        ui.targetBG = Add<SmoothFollow>("targetBG", panel);
+        Fields(ui, panel, "lvl_heading", "lvl_star_1", "lvl_star_2", "lvl_star_3", "lvl_description", "targetBG");
         levelSelectionPanels pages = Add<levelSelectionPanels>("levelPages", panel);
         pages.Panel1 = Obj("Panel1", pages.gameObject);
         pages.Panel2 = Obj("Panel2", pages.gameObject, false);

@@ -61,9 +61,11 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.Changed(this, value);
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type componentType)
         {
-            var c = new T { gameObject = this };
+            var c = (Component)Activator.CreateInstance(componentType);
+            c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour m && activeInHierarchy && !Engine.loading) Engine.Wake(m);
             return c;
