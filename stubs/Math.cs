@@ -85,7 +85,6 @@ namespace UnityEngine
             return v + t * q.w + Cross(u, t);
         }
         static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public override string ToString() => eulerAngles.ToString();
     }
 
     public struct Color
@@ -97,11 +96,6 @@ namespace UnityEngine
         public static Color green => new Color(0, 1, 0);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-        public static bool operator ==(Color p, Color q) => p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a;
-        public static bool operator !=(Color p, Color q) => !(p == q);
-        public override bool Equals(object o) => o is Color c && this == c;
-        public override int GetHashCode() => (r, g, b, a).GetHashCode();
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
     public struct Color32
@@ -115,7 +109,6 @@ namespace UnityEngine
             t = Math.Max(0, Math.Min(1, t));
             return new Color32((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t), (byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
         }
-        public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }
 
     public static class Mathf

@@ -11,9 +11,8 @@ namespace UnityEngine
     {
         public RigidbodyConstraints constraints;
         public Vector3 velocity, angularVelocity;
-        public float mass = 1;
-        public void AddForce(Vector3 force) => velocity += force / mass * Time.deltaTime;
-        public void AddTorque(Vector3 torque) => angularVelocity += torque / mass * Time.deltaTime;
+        public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
+        public void AddTorque(Vector3 torque) => angularVelocity += torque * Time.deltaTime;
     }
 
     public class Collider : Component

@@ -19,8 +19,7 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() => isActiveAndEnabled;
     }
 
-    public class BaseEventData { }
-    public class PointerEventData : BaseEventData { }
+    public class PointerEventData { }
 
     public class EventTrigger : MonoBehaviour
     {
