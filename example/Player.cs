@@ -78,12 +78,17 @@ public static class Player
         m.Invoke(target, args);
     }
 
+    // The canvas's panels that are shown, by name.
+    public static string Panels()
+    {
+        Transform canvas = GameObject.Find("Canvas").transform;
+        return string.Join(",", Enumerable.Range(0, canvas.childCount).Select(i => canvas.GetChild(i).gameObject).Where(p => p.activeSelf).Select(p => p.name));
+    }
+
     // The screen as text: the active panels, the active texts and sliders, and the plane.
     public static void Show()
     {
-        UI_Manager ui = UI_Manager.instance;
-        Console.WriteLine("panels: " + string.Join(", ", Enumerable.Range(0, GameObject.Find("Canvas").transform.childCount)
-            .Select(i => GameObject.Find("Canvas").transform.GetChild(i).gameObject).Where(p => p.activeSelf).Select(p => p.name)));
+        Console.WriteLine("panels: " + Panels());
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine($"text {t.name}: {t.text}");
         foreach (Slider s in UnityEngine.Object.FindObjectsOfType<Slider>()) Console.WriteLine($"slider {s.name}: {s.value:0.##}");
         GameObject p = plane;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,8 +46,7 @@ public class Game
     public static Game_Manager game => Game_Manager.instance;
     public static GameObject plane => game.gamePlay_active_plane;
 
-    public static string Panels() => string.Join(",", Enumerable.Range(0, GameObject.Find("Canvas").transform.childCount)
-        .Select(i => GameObject.Find("Canvas").transform.GetChild(i).gameObject).Where(p => p.activeSelf).Select(p => p.name));
+    public static string Panels() => Player.Panels();
 
     // The text of the active Text named so.
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
