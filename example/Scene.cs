@@ -210,8 +210,11 @@ public static class Scene
         ui.infoTxt = Add<Text>("infoTxt", menu);
         Set(sound, "soundImg", Add<Image>("soundBtn", menu));
         Set(sound, "musicImg", Add<Image>("musicBtn", menu));
-        Set(sound, "sound_slider", Bar("soundSlider", menu, 1, 1));
-        Set(sound, "music_slider", Bar("musicSlider", menu, 1, 1));
+        Slider soundSlider = Bar("soundSlider", menu, 1, 1), musicSlider = Bar("musicSlider", menu, 1, 1);
+        Set(sound, "sound_slider", soundSlider);
+        Set(sound, "music_slider", musicSlider);
+        soundSlider.onValueChanged.AddListener(v => sound.sound_Vol_change());
+        musicSlider.onValueChanged.AddListener(v => sound.music_Vol_change());
 
         // Garage
         GameObject garaj = ui.Garaj_panel;

@@ -93,6 +93,7 @@ public class Game_Manager : MonoBehaviour {
         for(int i = 0; i < garajAeroplaneParent.transform.childCount; i++) {
             garajAeroplaneParent.transform.GetChild(i).gameObject.SetActive(i == index);
         }
+        Prefrences.instance.set_own_OR_lock_txt();
     }
 
     public void show_menu_hide_airPort() {

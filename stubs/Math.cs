@@ -64,6 +64,16 @@ namespace UnityEngine
             return (float)(d < -1e-4 ? d + 360 : Math.Max(d, 0));
         }
 
+        // Of unit length; one too short to scale is the identity.
+        public Quaternion normalized
+        {
+            get
+            {
+                float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+                return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+            }
+        }
+
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         public static Quaternion LookRotation(Vector3 forward)

@@ -46,4 +46,3 @@ namespace UnityEngine.Analytics.Experimental
 
 namespace UnityEngine.Purchasing { }
 namespace UnityEngine.Advertisements { }
-namespace UnityEngine.Events { }

@@ -8,10 +8,10 @@ namespace UnityStandardAssets.CrossPlatformInput
     {
         public bool isUpDownEnable, isLeftRightEnable;
         public static bool isReadyForLevel1;
-        public float centreAngleOffset; // the device's tilt, in degrees, taken as this axis's zero
+        public float centreAngleOffset; // added, in degrees, to the measured tilt: the held position reads 0
 
-        public void resetTiltAngle_SidewayAxis() => centreAngleOffset = Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg;
-        public void resetTiltAngle_ForwardAxis() => centreAngleOffset = Mathf.Atan2(Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg;
+        public void resetTiltAngle_SidewayAxis() => centreAngleOffset = -Mathf.Atan2(Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg;
+        public void resetTiltAngle_ForwardAxis() => centreAngleOffset = -Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg;
     }
 
     public class InputAxisScrollbar : MonoBehaviour

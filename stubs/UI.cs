@@ -1,6 +1,6 @@
-// Stand-in for Unity's UI (namespaces UnityEngine.UI and UnityEngine.EventSystems, and UIVertex):
-// the components the game's scripts read and write, and the pointer handlers of EventTrigger.
-// Nothing is drawn.
+// Stand-in for Unity's UI (namespaces UnityEngine.UI and UnityEngine.EventSystems, UIVertex and
+// UnityEvent): the components the game's scripts read and write, the pointer handlers of
+// EventTrigger, and a slider's On Value Changed. Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,6 +9,19 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Color32 color;
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    // The listeners added in code, called in turn when the event is raised.
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> listeners;
+        public void AddListener(UnityAction<T0> call) => listeners += call;
+        public void Invoke(T0 arg0) => listeners?.Invoke(arg0);
     }
 }
 
@@ -35,6 +48,7 @@ namespace UnityEngine.EventSystems
 namespace UnityEngine.UI
 {
     using UnityEngine.EventSystems;
+    using UnityEngine.Events;
 
     public class Graphic : UIBehaviour
     {
@@ -55,7 +69,19 @@ namespace UnityEngine.UI
     {
         float current;
         public float minValue = 0, maxValue = 1;
-        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+        // A new value is clamped and, when it differs, raises onValueChanged.
+        public float value
+        {
+            get => current;
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (v == current) return;
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
     }
 
     // The vertices of a UI mesh being built, as a mesh effect sees them.

@@ -112,7 +112,9 @@ namespace UnityEngine
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition = Vector3.zero;
-        public Quaternion localRotation = Quaternion.identity;
+        Quaternion local = Quaternion.identity;
+        // An assigned rotation is normalised, as Unity's is.
+        public Quaternion localRotation { get => local; set => local = value.normalized; }
         public Vector3 localScale = Vector3.one;
 
         // Setting the parent keeps the world position and rotation, as Unity's does.

@@ -62,7 +62,7 @@ public class JobTests
     public void VolumeFollowsItsSlider()
     {
         var g = new Game();
-        g.Do("slider soundSlider 0.3", "click Sound_Manager.sound_Vol_change", "slider musicSlider 0.6", "click Sound_Manager.music_Vol_change");
+        g.Do("slider soundSlider 0.3", "slider musicSlider 0.6");
         Assert.Equal((0.3f, 0.6f), (Source("Sound").volume, Source("Music").volume));
     }
 
@@ -83,10 +83,10 @@ public class JobTests
         g.Do("click playBtnClicked_menu", "click planeSelectionBtnClicked_garaj 1");
         Assert.Equal(new[] { false, true, false }, Shown(game.garajAeroplaneParent));
         Assert.Equal((0.5f, "50", "50", "50"), (ui.maxSpeed.fillAmount, Text("speedTxt"), Text("handlingTxt"), Text("weightTxt")));
-        Assert.True(On("unlock") && !On("next"));
+        Assert.True(On("unlock") && !On("next") && On("lock") && !On("own"));
         g.Do("click planeSelectionBtnClicked_garaj_blackImg 0");
         Assert.Equal(("30", "40"), (Text("speedTxt"), Text("weightTxt")));
-        Assert.True(On("next") && !On("unlock"));
+        Assert.True(On("next") && !On("unlock") && On("own") && !On("lock"));
     }
 
     [Fact]
@@ -234,6 +234,10 @@ public class JobTests
         Quaternion before = GameObject.Find("MissionLayer").transform.localRotation;
         g.Do("plane 0 50 1500");
         Assert.NotEqual(before.eulerAngles.z, GameObject.Find("MissionLayer").transform.localRotation.eulerAngles.z, 1);
+        g.Do("plane 300 150 0");
+        float low = GameObject.Find("MissionLayer").transform.localEulerAngles.z;
+        g.Do("plane 300 450 0");
+        Assert.Equal(low, GameObject.Find("MissionLayer").transform.localEulerAngles.z, 2);
     }
 
     [Fact]
@@ -559,10 +563,10 @@ public class JobTests
         Assert.True(ui.Tilt_panel.activeSelf);
         g.Do("wait 0.2");
         Assert.False(ui.Tilt_panel.activeSelf);
-        g.Do("click show_holdYourMobile_panel", "tilt 0.5 -0.8 0.3", "click hide_holdYourMobile_panel");
+        g.Do("tilt 0.6 -0.7 -0.2", "click show_holdYourMobile_panel", "click hide_holdYourMobile_panel");
         Assert.False(ui.holdYourMobile_panel.activeSelf);
-        Assert.Equal(32.005, GameObject.Find("TiltSteerInputV").GetComponent<TiltInput>().centreAngleOffset, 3);
-        Assert.Equal(20.556, GameObject.Find("TiltSteerInputH").GetComponent<TiltInput>().centreAngleOffset, 3);
+        Assert.Equal(15.95, GameObject.Find("TiltSteerInputV").GetComponent<TiltInput>().centreAngleOffset, 2);
+        Assert.Equal(-40.60, GameObject.Find("TiltSteerInputH").GetComponent<TiltInput>().centreAngleOffset, 2);
         g.Do("click showSpeedSliderTutorial", "click showMsgTrigger Fly low", "wait 1");
         Assert.True(On("tutorialSpeed"));
         Assert.Equal("Fly low", Text("msgTxt"));
