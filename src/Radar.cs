@@ -26,10 +26,10 @@ public class Radar : MonoBehaviour {
                 // null, the last direction is reused.
                 Vector3 relativePos = Player.transform.position - target.position;
                 MissionDirection = Quaternion.LookRotation(relativePos);
+                MissionDirection.z = -MissionDirection.y;
+                MissionDirection.x = MissionDirection.y = 0;
             }
     }
-        MissionDirection.z = -MissionDirection.y;
-        MissionDirection.x = MissionDirection.y = 0;
 
         // The mission rotation is combined with the north rotation so both layers share the
         // heading.

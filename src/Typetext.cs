@@ -18,6 +18,9 @@ public class Typetext : MonoBehaviour {
 	StartCoroutine (TypeText ());
 	isTypingSound = true;
 }
+void OnDisable () {
+	textComp.text = message;
+}
         
 IEnumerator TypeText () {
     yield return new WaitForSeconds(0.5f);

@@ -484,6 +484,7 @@ public class UI_Manager : MonoBehaviour {
     }
     IEnumerator pauseAd_delay() {
         yield return new WaitForSeconds(0.25f);
+        if(!Pause_panel.activeSelf) yield break;
         Time.timeScale = 0;
         _ads_manager.Instance._show_admob_Banner_Smart(AdPosition.Top);
          isPauseConsective2Time++;
@@ -1028,7 +1029,7 @@ public class UI_Manager : MonoBehaviour {
         }
         for(int i = 0; i < reminder; i++) {
             totalDone++;
-            totalCoins += totalDone;
+            totalCoins++;
             text.text = totalCoins.ToString();
             isSound = !isSound;
             if(isSound)
@@ -1040,7 +1041,7 @@ public class UI_Manager : MonoBehaviour {
         Prefrences.instance.set_coin(Game_Manager.instance.get_coin());
     }
     public void set_speedNeedle(float speed) {
-        speedNeedle.localRotation = Quaternion.Euler(new Vector3(speedNeedle.localRotation.x, speedNeedle.localRotation.y, 108 - (speedNeedle.localRotation.z + speed)));
+        speedNeedle.localRotation = Quaternion.Euler(new Vector3(speedNeedle.localEulerAngles.x, speedNeedle.localEulerAngles.y, 108 - speed));
     }
 
     public void set_targetDistance(float distance) {

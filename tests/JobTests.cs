@@ -259,7 +259,7 @@ public class JobTests
         Assert.False(ui.Tilt_leftRight_tutorial.activeSelf || On("tutorial"));
         g.Do("touch TutorialTriggers_5", "wait 0.45");
         Assert.Equal("", Text("msgTxt"));
-        g.Do("wait 2");
+        g.Do("wait 0.4", "click pauseBtnClicked_gamePlay", "wait 0.3", "click resumeBtnClicked_pause", "wait 3");
         Assert.Equal("Follow Blue Checkpoint.", Text("msgTxt"));
         Assert.Contains("typeSound", g.Output);
     }
@@ -438,6 +438,8 @@ public class JobTests
         Assert.Equal(("Pause_panel", 0f), (Panels(), Time.timeScale));
         Assert.False(plane.GetComponent<AudioSource>().isPlaying);
         Assert.Contains("sound Aeroplane: planeEngine_0", g.Do("click resumeBtnClicked_pause"));
+        Assert.Equal(("GamePlay_panel", 1f), (Panels(), Time.timeScale));
+        g.Do("click pauseBtnClicked_gamePlay", "click resumeBtnClicked_pause", "wait 0.3");
         Assert.Equal(("GamePlay_panel", 1f), (Panels(), Time.timeScale));
         Assert.Contains("interstitial Pause_ad", g.Do("click pauseBtnClicked_gamePlay", "wait 0.3"));
         g.Do("click restartBtnClicked_pause");
