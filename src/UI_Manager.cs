@@ -1029,7 +1029,7 @@ public class UI_Manager : MonoBehaviour {
         }
         for(int i = 0; i < reminder; i++) {
             totalDone++;
-            totalCoins++;
+            totalCoins = totalDone;
             text.text = totalCoins.ToString();
             isSound = !isSound;
             if(isSound)
