@@ -170,9 +170,9 @@ public class helping_function_myScript : MonoBehaviour {
 
         Game_Manager.instance.collectStar();
 
-        for (int i = 0; i < PlayerFollowObj.transform.childCount; i++)
+        for (int i = 0; i < PlayerFollowObj.childCount; i++)
         {
-            PlayerFollowObj.transform.GetChild(i).gameObject.SetActive(true);
+            PlayerFollowObj.GetChild(i).gameObject.SetActive(true);
         }
         transform.parent.gameObject.SetActive(false);
     }
@@ -208,7 +208,7 @@ public class helping_function_myScript : MonoBehaviour {
         }
         else if (isShadowObj)
         {
-            transform.position = new Vector3(targetPlayer.position.x, transform.position.y, targetPlayer.transform.position.z);
+            transform.position = new Vector3(targetPlayer.position.x, transform.position.y, targetPlayer.position.z);
             transform.localEulerAngles = new Vector3(270, 0, targetPlayer.localEulerAngles.y + 180);
         }
     }
@@ -221,9 +221,6 @@ public class helping_function_myScript : MonoBehaviour {
     }
     IEnumerator runWayLights()
     {
-        Material first = transform.GetChild(0).GetChild(0).GetComponent<MeshRenderer>().material;
-        Material second = transform.GetChild(2).GetChild(0).GetComponent<MeshRenderer>().material;
-        float time = 500;
         float waitingTime = 0.7f;
         Color color_1 = Color.green, color_2 = Color.gray, color_3 = Color.gray;
         int currentIndex = 2;
@@ -233,14 +230,12 @@ public class helping_function_myScript : MonoBehaviour {
             {
                 for (int i = 0; i < transform.childCount; i = i + 6)
                 {
-                    Color color = transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color;
                     transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                     transform.GetChild(i).GetChild(1).GetComponent<Light>().enabled = false;
 
 
                     if (i + 1 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                         transform.GetChild(i + 1).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -249,21 +244,18 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if(i + 2 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                         transform.GetChild(i + 2).GetChild(1).GetComponent<Light>().enabled = true;
                     }
 
                     if (i + 3 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                         transform.GetChild(i + 3).GetChild(1).GetComponent<Light>().enabled = true;
                     }
 
                     if (i + 4 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                         transform.GetChild(i + 4).GetChild(1).GetComponent<Light>().enabled = false;
                     }
@@ -272,7 +264,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 5 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                         transform.GetChild(i + 5).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -287,14 +278,12 @@ public class helping_function_myScript : MonoBehaviour {
             {
                 for (int i = 0; i < transform.childCount; i = i + 6)
                 {
-                    Color color = transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color;
                     transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                     transform.GetChild(i).GetChild(1).GetComponent<Light>().enabled = false;
 
 
                     if (i + 1 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                         transform.GetChild(i + 1).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -302,14 +291,12 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 2 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                         transform.GetChild(i + 2).GetChild(1).GetComponent<Light>().enabled = false;
                     }
 
                     if (i + 3 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                         transform.GetChild(i + 3).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -317,7 +304,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 4 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                         transform.GetChild(i + 4).GetChild(1).GetComponent<Light>().enabled = true;
 
@@ -327,7 +313,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 5 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                         transform.GetChild(i + 5).GetChild(1).GetComponent<Light>().enabled = true;
 
@@ -344,20 +329,17 @@ public class helping_function_myScript : MonoBehaviour {
             {
                 for (int i = 0; i < transform.childCount; i = i + 6)
                 {
-                    Color color = transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color;
                     transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                     transform.GetChild(i).GetChild(1).GetComponent<Light>().enabled = true;
 
                     if (i + 1 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 1).GetChild(0).GetComponent<MeshRenderer>().material.color = color_1;
                         transform.GetChild(i + 1).GetChild(1).GetComponent<Light>().enabled = true;
                     }
 
                     if (i + 2 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 2).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                         transform.GetChild(i + 2).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -365,7 +347,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 3 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 3).GetChild(0).GetComponent<MeshRenderer>().material.color = color_2;
                         transform.GetChild(i + 3).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -373,7 +354,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 4 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 4).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                         transform.GetChild(i + 4).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -383,7 +363,6 @@ public class helping_function_myScript : MonoBehaviour {
 
                     if (i + 5 < transform.childCount)
                     {
-                        Color color1 = transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color;
                         transform.GetChild(i + 5).GetChild(0).GetComponent<MeshRenderer>().material.color = color_3;
                         transform.GetChild(i + 5).GetChild(1).GetComponent<Light>().enabled = false;
 
@@ -405,8 +384,7 @@ public class helping_function_myScript : MonoBehaviour {
     IEnumerator destroyMySelf()
     {
         UI_Manager.instance.hide_gamePlay_panel();
-        float sec = 3.5F;
-        yield return new WaitForSeconds(sec);
+        yield return new WaitForSeconds(3.5f);
         Game_Manager.instance.completeGame();
         yield return new WaitForSeconds(0.1f);
         Destroy(gameObject);
