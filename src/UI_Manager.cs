@@ -487,9 +487,9 @@ public class UI_Manager : MonoBehaviour {
         if(!Pause_panel.activeSelf) yield break;
         Time.timeScale = 0;
         _ads_manager.Instance._show_admob_Banner_Smart(AdPosition.Top);
-         isPauseConsective2Time++;
-        if(isPauseConsective2Time == 2) {
-            isPauseConsective2Time = 0;
+         pauseCount++;
+        if(pauseCount == 2) {
+            pauseCount = 0;
             _ads_manager.Instance.Pause_ad();
         }
     }
@@ -518,7 +518,7 @@ public class UI_Manager : MonoBehaviour {
         }
         Game_Manager.instance.turboEffect(isBooster); // booster change
     }
-    int isPauseConsective2Time = 0, isFailConsective3Time = 0;
+    int pauseCount = 0, failCount = 0;
 
     public void menuBtnClicked_complete() {
         show_loading_panel(Loading_type.gamePlay_to_menu);
@@ -527,7 +527,7 @@ public class UI_Manager : MonoBehaviour {
         Game_Manager.instance.gamePlay_active_plane.SetActive(false);
         Game_Manager.instance.completeParticle_Show(false);
         Game_Manager.instance.isTitleAnimated = true;
-        isPauseConsective2Time = 0; isFailConsective3Time = 0;
+        pauseCount = 0; failCount = 0;
         Time.timeScale = 1;
         if(GameObject.Find("completeCameraObj") != null) {
             Destroy(GameObject.Find("completeCameraObj"));
@@ -553,7 +553,7 @@ public class UI_Manager : MonoBehaviour {
         Sound_Manager.instance.play_buttonClick_Sound();
         Game_Manager.instance.completeParticle_Show(false);
         terrain_Collider.destroyedPlane = null;
-        isPauseConsective2Time = 0; isFailConsective3Time = 0;
+        pauseCount = 0; failCount = 0;
         if(GameObject.Find("completeCameraObj") != null) {
             Destroy(GameObject.Find("completeCameraObj"));
         }
@@ -567,7 +567,7 @@ public class UI_Manager : MonoBehaviour {
         Game_Manager.instance.completeParticle_Show(false);
         Sound_Manager.instance.play_buttonClick_Sound();
         Time.timeScale = 1;
-        isPauseConsective2Time = 0; isFailConsective3Time = 0;
+        pauseCount = 0; failCount = 0;
         _ads_manager.Instance._show_admob_Banner(AdPosition.TopLeft);
     }
     public void nextBtnClicked_complete_new() {
@@ -576,7 +576,7 @@ public class UI_Manager : MonoBehaviour {
             Game_Manager.instance.completeParticle_Show(false);
             Sound_Manager.instance.play_buttonClick_Sound();
             Time.timeScale = 1;
-            isPauseConsective2Time = 0; isFailConsective3Time = 0;
+            pauseCount = 0; failCount = 0;
             isBooster = false;
             Game_Manager.instance.turboEffect(isBooster);
             speedSlider.value = speedSlider.minValue;
@@ -619,7 +619,7 @@ public class UI_Manager : MonoBehaviour {
         Game_Manager.instance.gamePlay_active_plane.SetActive(false);
         hide_fail_panel();
         Sound_Manager.instance.play_buttonClick_Sound();
-        isPauseConsective2Time = 0;
+        pauseCount = 0;
     }
     public void retryBtnClicked_fail() {
         terrain_Collider.hide_destroyedPlane();
@@ -639,7 +639,7 @@ public class UI_Manager : MonoBehaviour {
         setSpeed_gamePlay(0);
         Game_Manager.instance.disable_up_down_mobile_control();
         Sound_Manager.instance.play_buttonClick_Sound();
-        isPauseConsective2Time = 0;
+        pauseCount = 0;
         string eventName = "level_restart" + instance.analyticsVersionString;
         Dictionary<string, System.Object> parameters1 = new Dictionary<string, System.Object>();
         parameters1.Add("restart", Game_Manager.levelIndex + 1);
@@ -659,7 +659,7 @@ public class UI_Manager : MonoBehaviour {
         Game_Manager.instance.isTitleAnimated = true;
         Sound_Manager.instance.play_buttonClick_Sound();
         Time.timeScale = 1;
-        isPauseConsective2Time = 0;isFailConsective3Time = 0;
+        pauseCount = 0;failCount = 0;
     }
     public void restartBtnClicked_pause(){
         Time.timeScale = 1;
@@ -680,7 +680,7 @@ public class UI_Manager : MonoBehaviour {
         setSpeed_gamePlay(0);
         Game_Manager.instance.disable_up_down_mobile_control();
         Sound_Manager.instance.play_buttonClick_Sound();
-        isPauseConsective2Time = 0;
+        pauseCount = 0;
         if(Sound_Manager.isSound) {
             Game_Manager.instance.gamePlay_active_plane.GetComponent<AeroplaneAudio>().play_Sound();
         }
@@ -757,7 +757,6 @@ public class UI_Manager : MonoBehaviour {
 
     public void show_garaj_panel() {
         Garaj_panel.SetActive(true);
-        Transform currentActivePlane = this.garajPlaneParent.transform.GetChild (Game_Manager.instance.aeroplaneIndex);
     }
     public void hide_garaj_panel() {
         Garaj_panel.SetActive(false);
@@ -804,9 +803,9 @@ public class UI_Manager : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         _ads_manager.Instance._show_admob_Banner_Smart(AdPosition.Top);
         if(Game_Manager.levelIndex > 0) {
-            isFailConsective3Time++;
-            if(isFailConsective3Time == 3) {
-                isFailConsective3Time = 0;
+            failCount++;
+            if(failCount == 3) {
+                failCount = 0;
                 _ads_manager.Instance.Fail_ad();
             }
         }
@@ -996,21 +995,21 @@ public class UI_Manager : MonoBehaviour {
         int totalCoins = 0;
         int adding = noOfCoin;
         int multiplying = 0;
-        int reminder = 0;
+        int remainder = 0;
         if(adding >= 1000) {
             adding = noOfCoin / 10;
             multiplying = 10;
-            reminder = noOfCoin % 10;
+            remainder = noOfCoin % 10;
         }
         else if(adding >= 500) {
             adding = noOfCoin / 5;
             multiplying = 5;
-            reminder = noOfCoin % 5;
+            remainder = noOfCoin % 5;
         }
         else if(adding >= 200) {
             adding = noOfCoin / 2;
             multiplying = 2;
-            reminder = noOfCoin % 2;
+            remainder = noOfCoin % 2;
         }
         else {
             adding = 1;
@@ -1027,7 +1026,7 @@ public class UI_Manager : MonoBehaviour {
                 Sound_Manager.instance.play_coinADD_Sound();
             yield return new WaitForSeconds(0.000001f);
         }
-        for(int i = 0; i < reminder; i++) {
+        for(int i = 0; i < remainder; i++) {
             totalDone++;
             totalCoins = totalDone;
             text.text = totalCoins.ToString();
@@ -1124,17 +1123,16 @@ public class UI_Manager : MonoBehaviour {
         msgTriggerObj.SetActive(true);
     }
 
-    IEnumerator myCoroutine;
     public void startLvlSelectionLineClr() {
-        if(myIenum != null) {
-            StopCoroutine(myIenum);
-            myIenum = null;
+        if(lineClrCoroutine != null) {
+            StopCoroutine(lineClrCoroutine);
+            lineClrCoroutine = null;
         }
-        myIenum = strtLvlSlectnLineLlr();
-        StartCoroutine(myIenum);
+        lineClrCoroutine = lvlSelectionLineClr();
+        StartCoroutine(lineClrCoroutine);
     }
 
-    IEnumerator strtLvlSlectnLineLlr() {
+    IEnumerator lvlSelectionLineClr() {
         float waitingTime = 0.1f;
         
         for(int i = 0; i < dotedLinesObj_lvlSelection.Length; i++) {
@@ -1191,7 +1189,7 @@ public class UI_Manager : MonoBehaviour {
         }
         yield return null;
     }
-    IEnumerator myIenum;
+    IEnumerator lineClrCoroutine;
     public void level_info_set(string heading, int star_1, int star_2, int star_3, string description) {
         lvl_heading.text = heading;
         lvl_star_1.text = star_1.ToString();
