@@ -26,17 +26,17 @@ void OnTriggerEnter(Collider other)
 		if(noOfTriggers == 0)
 		{
 			UI_Manager.instance.speedSlider.transform.Find("tutorialLvl1").gameObject.SetActive(true);
-			StartCoroutine((hideGameObject(UI_Manager.instance.speedSlider.transform.Find("tutorialLvl1").gameObject,4f)));
+			StartCoroutine(hideGameObject(UI_Manager.instance.speedSlider.transform.Find("tutorialLvl1").gameObject,4f));
 		}
 		else
 		if(noOfTriggers == 1)
 		{
-			slope_Lvl2.gameObject.SetActive(true);
+			slope_Lvl2.SetActive(true);
 		}
 		else if(noOfTriggers == 2)
 		{
 			UI_Manager.instance.heightTutorial.SetActive(true);	
-			StartCoroutine((hideGameObject(UI_Manager.instance.heightTutorial,5)));
+			StartCoroutine(hideGameObject(UI_Manager.instance.heightTutorial,5));
 		}
 		else if(noOfTriggers == 3)
 		{
@@ -97,7 +97,7 @@ IEnumerator hideGameObject( GameObject obj , float time)
 	   Game_Manager.instance.completeParticle_Show(true);
 	   if(this.name.Contains("collider_water"))//its for the water collider..
 	   {
-		   GameObject throughWater = (GameObject)Instantiate(Game_Manager.instance.get_waterthroughObj());
+		   GameObject throughWater = Instantiate(Game_Manager.instance.get_waterthroughObj());
 		   throughWater.transform.parent = Game_Manager.instance.gamePlay_active_plane.transform;
 		   throughWater.transform.localPosition = Vector3.zero;
 		   throughWater.transform.localRotation = Quaternion.Euler(new Vector3( 115f , 0 , 0));

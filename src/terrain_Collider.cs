@@ -32,18 +32,18 @@ public class terrain_Collider : MonoBehaviour {
             hideObj.SetActive(false);
             if (PlayerPrefs.GetInt("level_fail_individual_"+(Game_Manager.levelIndex+1),0) == 0)
             {
-                string Everytime = "level_fail_individual";
+                string firstFailEventName = "level_fail_individual";
                 Dictionary<string, object> parameterOne = new Dictionary<string, object>();
                 parameterOne.Add("fail", (Game_Manager.levelIndex+1));
-                UnityEngine.Analytics.Analytics.CustomEvent(Everytime, parameterOne);
+                UnityEngine.Analytics.Analytics.CustomEvent(firstFailEventName, parameterOne);
                 PlayerPrefs.SetInt("level_fail_individual_"+(Game_Manager.levelIndex+1),1);
 
             }
 
-            string failstrng = "Level_Fail"+UI_Manager.instance.analyticsVersionString;
+            string eventName = "Level_Fail"+UI_Manager.instance.analyticsVersionString;
             Dictionary<string, object> para = new Dictionary<string, object>();
             para.Add("fail", (Game_Manager.levelIndex+1));
-            UnityEngine.Analytics.Analytics.CustomEvent(failstrng, para);
+            UnityEngine.Analytics.Analytics.CustomEvent(eventName, para);
         }
     }
    public static GameObject destroyedPlane = null;
